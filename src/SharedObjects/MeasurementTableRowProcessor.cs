@@ -1060,6 +1060,11 @@ namespace DataStorage.SharedObjects
             }
 
             info.DataBaseId = row.Id;
+            // Assigned before the deconvolution step, which divides by ExtCoeff.
+            info.ProteinSubType = proteinSubType;
+            info.ExtCoeff = extCoeff;
+            info.ExtCoeff1000 = extCoeff1000;
+            info.MolWeight = molWeight;
             info.SlopingDyeCorrection = useSlopingDyeCorrection;
             info.AnalysisCorrection = useBackgroundCorrection;
             info.AnalysisCorrectionWavelength = backgroundCorrectionWavelength;
@@ -1089,13 +1094,6 @@ namespace DataStorage.SharedObjects
 
             info.ApplicationType = "ProteinsAndLabels";
             info.ApplicationSubType = subTypeName;
-            // Protein constants are assigned after result extraction.
-            // ExtractProteinWibDeconvolution above therefore sees the default ExtCoeff of a new
-            // info, not the value parsed from the workflow arguments.
-            info.ProteinSubType = proteinSubType;
-            info.ExtCoeff = extCoeff;
-            info.ExtCoeff1000 = extCoeff1000;
-            info.MolWeight = molWeight;
             return info;
         }
 

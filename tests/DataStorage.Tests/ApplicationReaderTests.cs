@@ -162,6 +162,22 @@ namespace DataStorage.Tests
         }
 
         [Fact]
+        public void ProteinsLabelsDeconvolutionUsesTheRowsExtinctionCoefficient()
+        {
+            var row = Rows.Row("Sample",
+                "IDataVector", Rows.Spectrum(),
+                "quant", Rows.Quant("Proteins and Labels", "2.4"),
+                "WorkflowArgs", Rows.Args("sampletype", "Bsa", "extcoef", "20", "mw", "66.4", "e1000", "0.667",
+                    "usebackgroundcorrection", "false", "backgroundcorrectionwl", "0", "useslopingdyecorrection", "false"),
+                "WibAnalysisResults_Deconvolution", Rows.Wib("Good", new Dictionary<string, object> { { "ProteinConcentration", "2.0" } }));
+
+            ProteinsLabelsDataInfo info = MeasurementTableRowProcessor.GetProteinsLabelsDataInfo(row);
+
+            Assert.Equal(1.0, info.DeconvolutionData.PureAvrConc);
+            Assert.Equal(20, info.ExtCoeff);
+        }
+
+        [Fact]
         public void CellCultureRowReadsA600AndCursor()
         {
             var row = Rows.Row("Sample",
