@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DataStorage.Schema;
 using DataStorage.SharedObjects;
 using DataStorage.SharedObjects_S;
 using NDO.Resources;
@@ -262,7 +263,7 @@ namespace DataStorage.Tests
             Assert.Equal((1.52, 0.02), (slopingInfo.AnalysisCorrectionSloppingStartAbs, slopingInfo.AnalysisCorrectionSloppingEndAbs));
         }
 
-        private static DataStorage.Schema.MeasurementTableRow CustomRow(CustomMethodParametersInfo parameters, string quant)
+        private static MeasurementTableRow CustomRow(CustomMethodParametersInfo parameters, string quant)
         {
             string methodParams = JsonSerializer.SerializeToString(new Dictionary<string, string>
             {

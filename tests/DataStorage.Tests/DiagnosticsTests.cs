@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DataStorage.SharedObjects;
 using NDO.Resources;
@@ -57,7 +58,7 @@ namespace DataStorage.Tests
         [InlineData("pass", "strPass", "strPvPassMessage")]
         public void PerformanceVerificationSpectraGiveTheStatesMessage(string state, string displayName, string messageName)
         {
-            System.Guid replicateId = System.Guid.NewGuid();
+            Guid replicateId = Guid.NewGuid();
             var row = Rows.Row("Sample", "IDataVector", Rows.Spectrum("PV"),
                 "DiagnosticsPassFailStatus", "{PVState:" + state + "}",
                 "WorkflowArgs", Rows.Args("replicategroupid", replicateId.ToString(), "samplename", "Level 1000"));
