@@ -317,7 +317,7 @@ namespace DataStorage.SharedObjects
         /// </summary>
         private static string FormatRounded(string text, int digits)
         {
-            return Math.Round(double.Parse(text, CultureInfo.InvariantCulture), digits).ToString("F" + digits);
+            return text == null ? null : Math.Round(double.Parse(text, CultureInfo.InvariantCulture), digits).ToString("F" + digits);
         }
 
         /// <summary>
@@ -1593,9 +1593,8 @@ namespace DataStorage.SharedObjects
                     Dictionary<string, object> methodParams = JsonSerializer.DeserializeFromString<Dictionary<string, object>>(workflowArgs["MethodParams"]);
                     if (methodParams.ContainsKey("ChemometricMethod_Params"))
                     {
-                        // An empty parameter string gives null parameters.
-                        // PopulateChemometricMethodDataInfo dereferences them whenever quant
-                        // results exist.
+                        // An empty parameter string gives null parameters, and then no
+                        // component results.
                         methodParameters = GetChemometricMethodParametersInfo(methodParams["ChemometricMethod_Params"] as string);
                     }
                 }
@@ -1638,7 +1637,7 @@ namespace DataStorage.SharedObjects
         /// </summary>
         public static ChemometricMethodDataInfo PopulateChemometricMethodDataInfo(ChemometricMethodDataInfo appDataInfo, IReportable quantResults)
         {
-            if (quantResults == null || quantResults.SubComponents == null)
+            if (quantResults == null || quantResults.SubComponents == null || appDataInfo.MethodParametersInfo == null)
             {
                 return appDataInfo;
             }
@@ -2340,8 +2339,11 @@ namespace DataStorage.SharedObjects
                 result.DataList = new List<string>();
                 foreach (Dictionary<string, string> level in levels)
                 {
-                    string levelValue;
-                    level.TryGetValue(PvResultKeys[resultIndex], out levelValue);
+                    string levelValue = null;
+                    if (level != null)
+                    {
+                        level.TryGetValue(PvResultKeys[resultIndex], out levelValue);
+                    }
                     result.DataList.Add(levelValue);
                 }
 

@@ -298,6 +298,10 @@ namespace DataStorage.Tests
             info.AddResult("DNA", 20);
             Assert.Equal(3, info.QuantComponentResultsList.Count);
             Assert.Equal(20, info.QuantComponentResultsList[1].Result);
+
+            var withoutParameters = Rows.Row("Sample", "IDataVector", Rows.Spectrum(), "quant", Rows.Quant("DNA", "12"),
+                "WorkflowArgs", Rows.Args("sampletype", "Mix"));
+            Assert.Null(MeasurementTableRowProcessor.GetChemometricMethodDataInfo(withoutParameters).QuantComponentResultsList);
         }
 
         [Theory]

@@ -110,6 +110,13 @@ namespace DataStorage.Tests
             Assert.Equal(new[] { "1000", "200", "100", "50", "30" }, results[7].DataList);
             Assert.All(results, result => Assert.Equal((3, "narrowfailure", NDOStrings.strWarning, NDOStrings.strPvNarrowPassMessage),
                 (result.NumMeasurementsComplete, result.PassFailStatus, result.PassFailDisplayStatus, result.PassFailMessage)));
+
+            Dictionary<string, string> partial = TypeSerializer.DeserializeFromString<Dictionary<string, string>>(PvResults());
+            partial.Remove("30");
+            partial["50"] = TypeSerializer.SerializeToString(new Dictionary<string, string> { { "CorrectionWL", "750" } });
+            List<PvResultsInfo> gaps = MeasurementTableRowProcessor.GetPvResultList(TypeSerializer.SerializeToString(partial));
+            Assert.Equal(new[] { "1.00000", "1.00000", "1.00000", null, null }, gaps[0].DataList);
+            Assert.Equal(new[] { "750", "750", "750", "750", null }, gaps[6].DataList);
         }
 
         [Fact]
