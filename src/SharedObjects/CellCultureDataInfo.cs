@@ -1,5 +1,3 @@
-using DataVectorInterfaces;
-
 namespace DataStorage.SharedObjects
 {
     /// <summary>

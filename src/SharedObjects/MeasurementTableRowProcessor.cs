@@ -7,7 +7,6 @@ using DataVectorOperations;
 using NDO.CommonUtilities;
 using NDO.Resources;
 using NServiceKit.Text;
-using ParamObj;
 using RobsonDefines;
 using SpectrumFileFormat;
 using UVCollectParameters;
@@ -954,7 +953,7 @@ namespace DataStorage.SharedObjects
                 double absorbance;
                 // Wavelengths are whole nanometres stored as integers and widened to double for
                 // the lookup.
-                VectorTools.ExtractElement(dataInfo.DataVector, (double)wavelength, out absorbance);
+                VectorTools.ExtractElement(dataInfo.DataVector, wavelength, out absorbance);
                 dataInfo.UvVisAbsorbance.Add(absorbance);
             }
             return dataInfo;
@@ -1871,7 +1870,7 @@ namespace DataStorage.SharedObjects
             UVSpectrum spectrum = dv as UVSpectrum;
             if (spectrum != null)
             {
-                foreach (IReportable component in ((ParamObject)spectrum).SubComponents)
+                foreach (IReportable component in spectrum.SubComponents)
                 {
                     UVCollectStatus status = component as UVCollectStatus;
                     if (status != null)

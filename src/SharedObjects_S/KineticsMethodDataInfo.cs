@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DataStorage.SharedObjects;
-using DataVectorInterfaces;
 
 namespace DataStorage.SharedObjects_S
 {
