@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using DataStorage.Schema;
+using DataStorage.SharedObjects_S;
 using DataVectorInterfaces;
 using DataVectorOperations;
 using NDO.CommonUtilities;
@@ -1678,9 +1679,9 @@ namespace DataStorage.SharedObjects
             return appDataInfo;
         }
 
-        public static DataStorage.SharedObjects_S.KineticsMethodDataInfo GetKineticsMethodDataInfo(MeasurementTableRow row, bool getBlank = false)
+        public static KineticsMethodDataInfo GetKineticsMethodDataInfo(MeasurementTableRow row, bool getBlank = false)
         {
-            DataStorage.SharedObjects_S.KineticsMethodDataInfo info = new DataStorage.SharedObjects_S.KineticsMethodDataInfo();
+            KineticsMethodDataInfo info = new KineticsMethodDataInfo();
             if (row.MeasurementType == BlankMeasurementType && getBlank)
             {
                 GetBlankDataInfo(row, info);
@@ -1723,7 +1724,7 @@ namespace DataStorage.SharedObjects
                 }
                 if (workflowArgs.ContainsKey("settings"))
                 {
-                    info.MethodParametersInfo = TypeSerializer.DeserializeFromString<DataStorage.SharedObjects_S.KineticsMethodParametersInfo>(workflowArgs["settings"]);
+                    info.MethodParametersInfo = TypeSerializer.DeserializeFromString<KineticsMethodParametersInfo>(workflowArgs["settings"]);
                     List<double> absorbances = new List<double>();
                     // One absorbance per monitored wavelength, in the same order as
                     // WavelengthsToMonitor.
@@ -1762,7 +1763,7 @@ namespace DataStorage.SharedObjects
                         // or any unit other than seconds it is in minutes: 90 s gives 90 in
                         // seconds mode and 1.5 otherwise.
                         if (info.MethodParametersInfo != null &&
-                            info.MethodParametersInfo.TimeUnits == DataStorage.SharedObjects_S.TimeUnitsEnum.Seconds)
+                            info.MethodParametersInfo.TimeUnits == TimeUnitsEnum.Seconds)
                         {
                             info.VectorTime = totalElapsed.TotalSeconds;
                         }
