@@ -639,12 +639,9 @@ namespace DataStorage.SharedObjects
             Dictionary<string, string> workflowArgs = GetWorkflowArgs(blob);
             if (workflowArgs != null)
             {
-                string extCoeffText = workflowArgs["extcoef"];
-                string molWeightText = workflowArgs["mw"];
-                string extCoeff1000Text = workflowArgs["e1000"];
-                extCoeff = ParseInvariantDouble(extCoeffText);
-                molWeight = ParseInvariantDouble(molWeightText);
-                extCoeff1000 = ParseInvariantDouble(extCoeff1000Text);
+                extCoeff = ParseInvariantDouble(workflowArgs["extcoef"]);
+                molWeight = ParseInvariantDouble(workflowArgs["mw"]);
+                extCoeff1000 = ParseInvariantDouble(workflowArgs["e1000"]);
                 proteinSubType = workflowArgs["sampletype"];
                 // The display subtype prefers a non-empty custom protein name, while
                 // ProteinSubType keeps the raw sample type.
@@ -1024,12 +1021,9 @@ namespace DataStorage.SharedObjects
             Dictionary<string, string> workflowArgs = GetWorkflowArgs(blob);
             if (workflowArgs != null)
             {
-                string extCoeffText = workflowArgs["extcoef"];
-                string molWeightText = workflowArgs["mw"];
-                string extCoeff1000Text = workflowArgs["e1000"];
-                extCoeff = ParseInvariantDouble(extCoeffText);
-                molWeight = ParseInvariantDouble(molWeightText);
-                extCoeff1000 = ParseInvariantDouble(extCoeff1000Text);
+                extCoeff = ParseInvariantDouble(workflowArgs["extcoef"]);
+                molWeight = ParseInvariantDouble(workflowArgs["mw"]);
+                extCoeff1000 = ParseInvariantDouble(workflowArgs["e1000"]);
                 proteinSubType = workflowArgs["sampletype"];
                 subTypeName = proteinSubType;
                 if (workflowArgs.ContainsKey("customproteinname"))

@@ -35,7 +35,7 @@ namespace DataStorage.SharedObjects_S
             string strLine = sReader.ReadLine();
             while(strLine != null)
             {
-                if (strLine.StartsWith("#") && strLine.StartsWith("#Checksum"))
+                if (strLine.StartsWith("#Checksum"))
                 {
                     // A missing or non-numeric value after ':' throws instead of returning false.
                     nActualChecksum =  int.Parse(strLine.Split(new char[] { ':' })[1]);
@@ -79,8 +79,7 @@ namespace DataStorage.SharedObjects_S
         public static VersionStatus CheckImportDataVersionAgainstFile(string filepath, int currentDatabaseVersion)
         {
             string strFileData = System.IO.File.ReadAllText(filepath, Encoding.UTF8);
-            VersionStatus error = CheckImportDataVersion(strFileData, currentDatabaseVersion);
-            return error;
+            return CheckImportDataVersion(strFileData, currentDatabaseVersion);
         }
 
         /// <summary>
