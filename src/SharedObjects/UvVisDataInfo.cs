@@ -9,7 +9,7 @@ namespace DataStorage.SharedObjects
     public enum AnalysisCorrectionEnum
     {
       /// <summary>
-      /// Not operator for correction. defines the value as none correction
+      /// No analysis correction is applied.
       /// </summary>
       None = 0,
       SinglePoint = 1,
